@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class explosion : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+
+    public void resetAnim()
+    {
+        GetComponent<Animator>().SetInteger("ex", 0);
+        gameObject.SetActive(false);
+    }
+
+}
