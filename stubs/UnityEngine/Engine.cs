@@ -13,7 +13,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public const double step = 0.02;
-		public static (string name, Action build)[] levels;
+		internal static (string name, Action build)[] levels;
 		public static List<GameObject> objects = new List<GameObject>();
 		internal static List<Pending> pending = new List<Pending>();
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
@@ -47,7 +47,7 @@ namespace UnityEngine
 			Step();
 		}
 
-		public static void Step()
+		static void Step()
 		{
 			Time.deltaTime = (float)(step * Time.timeScale);
 			time += step * Time.timeScale;
@@ -147,7 +147,7 @@ namespace UnityEngine
 			pending.Add(new Pending { go = go, due = time + after, act = act, script = script, repeat = repeat });
 		}
 
-		public static void Say(string text)
+		internal static void Say(string text)
 		{
 			if (!quiet)
 				Console.WriteLine(Time.time.ToString("0.00") + " " + text);
