@@ -221,7 +221,7 @@ public class Fist : MonoBehaviour
 	void push()
 	{
 		foreach (var g in Engine.objects.ToArray())
-			if (g.activeInHierarchy && g.GetComponent<Rigidbody>() != null && reach.Contains(g.transform.position))
-				g.GetComponent<Rigidbody>().MovePosition(basket.transform.position);
+			if (g.activeInHierarchy && g.GetComponent<Rigidbody>() is Rigidbody body && reach.Contains(g.transform.position))
+				body.MovePosition(basket.transform.position);
 	}
 }
