@@ -139,7 +139,7 @@ public static class Levels
 		bonus.soundCoelho = Sound("soundCoelho", sm);
 		bonus.painelTimer = fm.painelTimer;
 		fm.explosionEffect = Make("explosion", null, false);
-		Add<explosion>(fm.explosionEffect);
+		Add<explosionAnimationScript>(fm.explosionEffect);
 		Add<Animator>(fm.explosionEffect).On("ex=1", 1, "resetAnim");
 
 		foreach (var name in new[] { "EsteiraEngine", "EsteiraEngine2" })
@@ -162,7 +162,7 @@ public static class Levels
 		Add<SimpleLightHuD>(hudLight);
 		var square = Make("SquareLight");
 		Add<SpriteRenderer>(square);
-		var sq = Add<SquareLight>(square);
+		var sq = Add<squareLight>(square);
 		sq.color1 = new Color(1, 0, 0, 1);
 		sq.color2 = new Color(0, 1, 0, 1);
 		sq.color3 = new Color(0, 0, 1, 1);

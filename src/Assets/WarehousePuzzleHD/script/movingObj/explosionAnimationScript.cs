@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class explosion : MonoBehaviour {
+public class explosionAnimationScript : MonoBehaviour {
 
 	void Start () {
 		

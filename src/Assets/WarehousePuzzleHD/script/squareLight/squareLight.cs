@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SquareLight : MonoBehaviour {
+public class squareLight : MonoBehaviour {
   
     public Color color1;
     public Color color2;
