@@ -1,5 +1,5 @@
-// One short test a job of ../shared/JOBS.md, played through the levels that player/ builds, then the rules
-// that the jobs rest on. The engine's state is shared: the tests of this one class run one at a time.
+// One short test for each thing a player does, played through the levels that player/ builds, then the rules
+// that those rest on. The engine's state is shared: the tests of this one class run one at a time.
 using System;
 using System.IO;
 using System.Linq;
